@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class HighScore : MonoBehaviour
+{
+    public Text score;
+    void Start()
+    {
+        Init();
+    }
+
+    void Init()
+    {
+        // Returns 0 when no high score has been saved yet.
+        int x = PlayerPrefs.GetInt(GamePreference.highSrore);
+        score.text = x.ToString();
+    }
+}
