@@ -54,7 +54,6 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original)
         {
             GameObject copy = new GameObject(original.name) { tag = original.tag };
-            copy.transform.position = original.transform.position;
             foreach (Component component in original.components)
             {
                 Component clone = (Component)component.MemberwiseClone();
