@@ -4,7 +4,10 @@ public class GamePreference : MonoBehaviour
     public static string highSrore = "highSrore";
     void Start()
     {
-        // Resets the stored high score to 0 whenever this component starts.
-        PlayerPrefs.SetInt(highSrore, 0);
+        // Stores a high score of 0 only when none has been saved yet.
+        if (!PlayerPrefs.HasKey(highSrore))
+        {
+            PlayerPrefs.SetInt(highSrore, 0);
+        }
     }
 }

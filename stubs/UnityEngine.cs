@@ -96,6 +96,8 @@ namespace UnityEngine
 
         public static int GetInt(string key) => values.GetValueOrDefault(key);
 
+        public static bool HasKey(string key) => values.ContainsKey(key);
+
         public static void SetInt(string key, int value) => values[key] = value;
 
         public static void DeleteAll() => values.Clear();

@@ -23,7 +23,6 @@ public class GameTests
     [Theory]
     [InlineData("start;gate;hit;back;start;gate", "GamePlay score 1 ", 1)]
     [InlineData("start;gate;gate;hit", "over True final 2 timeScale 0", 0)]
-    [InlineData("start;gate;gate;hit;back", "MainMenu high score 2", 1)]
     [InlineData("start;gate;gate;hit;back;start;gate;hit;back", "MainMenu high score 2", 1)]
     [InlineData("start;gate;hit;back;delete;start;pause;quit", "MainMenu high score 0", 1)]
     [InlineData("exit;start", "MainMenu", 1)]
@@ -34,10 +33,10 @@ public class GameTests
     }
 
     [Fact]
-    public void LaunchResetsHighScore()
+    public void LaunchKeepsHighScore()
     {
-        Play("start;gate;hit;back");
-        Assert.Equal("MainMenu high score 0", Play("")[0]);
+        Play("delete;start;gate;hit;back");
+        Assert.Equal("MainMenu high score 1", Play("")[0]);
     }
 
     [Fact]
