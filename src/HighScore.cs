@@ -11,7 +11,6 @@ public class HighScore : MonoBehaviour
     void Init()
     {
         // Returns 0 when no high score has been saved yet.
-        int x = PlayerPrefs.GetInt(GamePreference.highSrore);
-        score.text = x.ToString();
+        score.text = PlayerPrefs.GetInt(GamePreference.highSrore).ToString();
     }
 }

@@ -41,9 +41,8 @@ public class PlayerController : MonoBehaviour
     void MoveY()
     {
         // Base 0.7 plus bonus; at tC = 0.3, the player climbs 1.0 units per second.
-        float CMS=currentMoveSpeed+tC;
         Vector3 position = gameObject.transform.localPosition;
-        position.y = position.y+ (CMS*Time.deltaTime);
+        position.y = position.y+ ((currentMoveSpeed+tC)*Time.deltaTime);
         gameObject.transform.localPosition = position;
     }
 
@@ -90,8 +89,7 @@ public class PlayerController : MonoBehaviour
         }
         if (other.tag == "failure")
         {
-            int highScore = PlayerPrefs.GetInt(GamePreference.highSrore);
-            if (scoreCount > highScore)
+            if (scoreCount > PlayerPrefs.GetInt(GamePreference.highSrore))
             {
                 PlayerPrefs.SetInt(GamePreference.highSrore, scoreCount);
             }
@@ -131,7 +129,7 @@ public class PlayerController : MonoBehaviour
             }
         }
         float y = Random.Range(1.8f, 4.1f);
-        GameObject obj = (GameObject)Instantiate(target);
+        GameObject obj = Instantiate(target);
         // Integer Range(-1, 1) yields only -1 or 0 for x.
         obj.transform.position = new Vector2(Random.Range(-1, 1), top.transform.position.y + y);
         // Each new obstacle becomes the reference so the next spawns 1.8 to 4.1 units above it.
