@@ -1,13 +1,13 @@
 using UnityEngine;
 public class GamePreference : MonoBehaviour
 {
-    public static string highSrore = "highSrore";
+    public static string highScore = "highSrore";
     void Start()
     {
         // Stores a high score of 0 only when none has been saved yet.
-        if (!PlayerPrefs.HasKey(highSrore))
+        if (!PlayerPrefs.HasKey(highScore))
         {
-            PlayerPrefs.SetInt(highSrore, 0);
+            PlayerPrefs.SetInt(highScore, 0);
         }
     }
 }

@@ -11,6 +11,6 @@ public class HighScore : MonoBehaviour
     void Init()
     {
         // Returns 0 when no high score has been saved yet.
-        score.text = PlayerPrefs.GetInt(GamePreference.highSrore).ToString();
+        score.text = PlayerPrefs.GetInt(GamePreference.highScore).ToString();
     }
 }

@@ -89,9 +89,9 @@ public class PlayerController : MonoBehaviour
         }
         if (other.tag == "failure")
         {
-            if (scoreCount > PlayerPrefs.GetInt(GamePreference.highSrore))
+            if (scoreCount > PlayerPrefs.GetInt(GamePreference.highScore))
             {
-                PlayerPrefs.SetInt(GamePreference.highSrore, scoreCount);
+                PlayerPrefs.SetInt(GamePreference.highScore, scoreCount);
             }
             MyGameController.Instance.ShowGameOver(scoreCount);
         }
