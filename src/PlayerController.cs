@@ -5,7 +5,7 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Static climb-speed bonus, reset in Start and grown each frame.
     /// </summary>
-    public static float tC;
+    public static float speedBonus;
     private float currentMoveSpeed=0.7f;
     public Rigidbody2D mybody;
     private int g ;
@@ -25,7 +25,7 @@ public class PlayerController : MonoBehaviour
 
     void Start()
     {
-        tC = 0f ;
+        speedBonus = 0f ;
         mybody = gameObject.GetComponent<Rigidbody2D>();
         top = GameObject.Find("top");
     }
@@ -33,16 +33,16 @@ public class PlayerController : MonoBehaviour
     void Update()
     {
         // Per-frame growth, so speed-up depends on frame rate: 1000 frames adds 0.3.
-        tC += 0.0003f;
+        speedBonus += 0.0003f;
         MoveY();
         PC();
     }
 
     void MoveY()
     {
-        // Base 0.7 plus bonus; at tC = 0.3, the player climbs 1.0 units per second.
+        // Base 0.7 plus bonus; at speedBonus = 0.3, the player climbs 1.0 units per second.
         Vector3 position = gameObject.transform.localPosition;
-        position.y = position.y+ ((currentMoveSpeed+tC)*Time.deltaTime);
+        position.y = position.y+ ((currentMoveSpeed+speedBonus)*Time.deltaTime);
         gameObject.transform.localPosition = position;
     }
 
