@@ -8,9 +8,9 @@ public class PlayerController : MonoBehaviour
     public static float speedBonus;
     private float currentMoveSpeed=0.7f;
     public Rigidbody2D mybody;
-    private int g ;
+    private int taps ;
     public static int scoreCount = 0;
-    private int Speed=1;
+    private int direction=1;
     private int i = 1;
     private int xC=0;
 
@@ -35,7 +35,7 @@ public class PlayerController : MonoBehaviour
         // Per-frame growth, so speed-up depends on frame rate: 1000 frames adds 0.3.
         speedBonus += 0.0003f;
         MoveY();
-        PC();
+        Spin();
     }
 
     void MoveY()
@@ -46,14 +46,14 @@ public class PlayerController : MonoBehaviour
         gameObject.transform.localPosition = position;
     }
 
-    void PC()
+    void Spin()
     {
         if (Input.GetMouseButtonDown(0))
         {
-            g++;
+            taps++;
             // Flips sign each tap so spin direction alternates.
-            Speed *= -1;
-            if (g == 1)
+            direction *= -1;
+            if (taps == 1)
             {
                 // The first tap uses a fixed -65; later taps use ±130, starting at +130 on the
                 // second tap.
@@ -61,7 +61,7 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                mybody.AddTorque(Speed*130);
+                mybody.AddTorque(direction*130);
             }
         }
     }
