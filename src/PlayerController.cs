@@ -12,7 +12,7 @@ public class PlayerController : MonoBehaviour
     public static int scoreCount = 0;
     private int direction=1;
     private int i = 1;
-    private int xC=0;
+    private int gates=0;
 
     public GameObject u2;
     public GameObject u3;
@@ -70,12 +70,12 @@ public class PlayerController : MonoBehaviour
         
         if (other.tag == "score")
         {
-            xC = xC + 1;
+            gates = gates + 1;
             // One new obstacle spawns for every two score gates passed.
-            if (xC >= 2)
+            if (gates >= 2)
             {
                 CUnit();
-                xC = 0;
+                gates = 0;
             }
             scoreCount = scoreCount + 1;
             // Score is capped at 1308.
